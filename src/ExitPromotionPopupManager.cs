@@ -69,7 +69,7 @@ public class ExitPromotionPopupManager : MonoBehaviour
             this.savePanel.SetActive(true);
             this.promotionPanel.transform.localPosition = new Vector3(0f, 200f, 0f);
             this.yesNoPanel.transform.localPosition = new Vector3(0f, 0f, 0f);
-            this.titleLabel.transform.localPosition = new Vector3(0f, -100f, 0f);
+            this.titleLabel.transform.localPosition = new Vector3(0f, 595f, 0f);
         }
         if (Singleton<GameData>.Instance.promotionProject == GameData.PROMOTION_PROJECT.INFINITE_TRAIN)
         {

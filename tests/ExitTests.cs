@@ -36,7 +36,7 @@ public class ExitTests : SceneTest
 
     [Theory]
     [InlineData(false, "INFINITE_TRAIN", "English", 120f, 10f, 405f, "ui_exit_train_title_en", "Exit")]
-    [InlineData(true, "INFINITE_TEMPLE", "KOREAN", 0f, 200f, -100f, "ui_exit_temple_title_kr", "종료")]
+    [InlineData(true, "INFINITE_TEMPLE", "KOREAN", 0f, 200f, 595f, "ui_exit_temple_title_kr", "종료")]
     public void ExitPromotionLayoutFollowsTheIconFlag(bool isShowPromotion, string project, string language, float yesNoY, float promotionY, float titleY, string title, string titleText)
     {
         run("set IS_SHOW_EXIT_PROMOTION " + isShowPromotion, "set promotionProject " + project, "set LanguageType " + language,
