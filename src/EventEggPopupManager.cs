@@ -28,7 +28,7 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
     public UILabel hammerLabel;
     public GameObject brokenButton;
     public GameObject EggBrokenPopup;
-    public System.Collections.Generic.List<EventEggPopupManager.DailyEggInfo> dailyEggList = new System.Collections.Generic.List<EventEggPopupManager.DailyEggInfo>();
+    public List<EventEggPopupManager.DailyEggInfo> dailyEggList = new List<EventEggPopupManager.DailyEggInfo>();
 
     private bool _isOffBrokenButton;
     private EventEggPopupManager.EVENT_EGG_TYPE _eggType;
@@ -58,8 +58,8 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
     /// </summary>
     public void initEventEggPopup()
     {
-        int num = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_EVENT_DATE);
-        int eventData = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_EVENT_COMPLETE_DATE);
+        int date = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_EVENT_DATE);
+        int completeDate = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_EVENT_COMPLETE_DATE);
         this.completeCell.SetActive(false);
         for (int i = 0; i < this.dailyEggList.Count; i++)
         {
@@ -69,7 +69,7 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
         }
         // Days before the saved complete date get the complete mark. This indexes dailyEggList
         // directly, so the complete date must not exceed the list count.
-        for (int j = 0; j < eventData; j++)
+        for (int j = 0; j < completeDate; j++)
         {
             this.dailyEggList[j].complete.SetActive(true);
             this.dailyEggList[j].check.SetActive(true);
@@ -77,7 +77,7 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
         this._isOffBrokenButton = false;
         // When the current date equals the complete date, today's egg is already broken and the
         // break button is switched off.
-        if (num == eventData)
+        if (date == completeDate)
         {
             this._isOffBrokenButton = true;
             this.completeCell.SetActive(true);
@@ -86,19 +86,19 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
         else
         {
             // Event dates are 1-based and the list is 0-based, so day 1 lights entry 0.
-            int num2 = num - 1;
-            if (this.dailyEggList.Count > num2)
+            int index = date - 1;
+            if (this.dailyEggList.Count > index)
             {
-                this.dailyEggList[num2].on.SetActive(true);
+                this.dailyEggList[index].on.SetActive(true);
             }
         }
         // Day 7 gets the pet egg, days 4 to 6 get the rare egg, and any other value, including 0,
         // falls back to normal.
-        if (num == 7)
+        if (date == 7)
         {
             this._eggType = EventEggPopupManager.EVENT_EGG_TYPE.PET_RARE;
         }
-        else if (num == 4 || num == 5 || num == 6)
+        else if (date == 4 || date == 5 || date == 6)
         {
             this._eggType = EventEggPopupManager.EVENT_EGG_TYPE.RARE;
         }
@@ -107,10 +107,10 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
             this._eggType = EventEggPopupManager.EVENT_EGG_TYPE.NORMAL;
         }
         this._updateGoldHammer(Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.GOLD_HAMMER));
-        int eventData2 = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_BROKEN_COUNT);
+        int nowHp = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_BROKEN_COUNT);
         // EGG_BROKEN_COUNT is passed as the current HP, so the crack stage is worked out against
         // the day's max HP.
-        this._updateEgg(this._eggType, eventData2, EventEggPopupManager.getEggHp(num));
+        this._updateEgg(this._eggType, nowHp, EventEggPopupManager.getEggHp(date));
     }
 
     /// <summary>
@@ -161,59 +161,59 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
     /// </summary>
     private void _completeCloseBrokenEggPopup(bool isOpen)
     {
-        int eventData = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_EVENT_DATE);
+        int date = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_EVENT_DATE);
         if (isOpen)
         {
-            GameData.MYSTERY_ITEM_TYPE mYSTERY_ITEM_TYPE = GameData.MYSTERY_ITEM_TYPE.GOLD;
-            int   num  = 0;
+            GameData.MYSTERY_ITEM_TYPE itemType = GameData.MYSTERY_ITEM_TYPE.GOLD;
+            int count = 0;
             // Reward for each day. Day 7 gives a pet with no amount. An out-of-range date keeps
             // the default of GOLD with amount 0.
-            if (eventData == 1)
+            if (date == 1)
             {
-                mYSTERY_ITEM_TYPE = GameData.MYSTERY_ITEM_TYPE.GOLD;
-                num = 1000;
+                itemType = GameData.MYSTERY_ITEM_TYPE.GOLD;
+                count = 1000;
             }
-            else if (eventData == 2)
+            else if (date == 2)
             {
-                mYSTERY_ITEM_TYPE = GameData.MYSTERY_ITEM_TYPE.GEM;
-                num = 100;
+                itemType = GameData.MYSTERY_ITEM_TYPE.GEM;
+                count = 100;
             }
-            else if (eventData == 3)
+            else if (date == 3)
             {
-                mYSTERY_ITEM_TYPE = GameData.MYSTERY_ITEM_TYPE.CRYSTAL;
-                num = 20;
+                itemType = GameData.MYSTERY_ITEM_TYPE.CRYSTAL;
+                count = 20;
             }
-            else if (eventData == 4)
+            else if (date == 4)
             {
-                mYSTERY_ITEM_TYPE = GameData.MYSTERY_ITEM_TYPE.GOLD;
-                num = 1500;
+                itemType = GameData.MYSTERY_ITEM_TYPE.GOLD;
+                count = 1500;
             }
-            else if (eventData == 5)
+            else if (date == 5)
             {
-                mYSTERY_ITEM_TYPE = GameData.MYSTERY_ITEM_TYPE.GEM;
-                num = 150;
+                itemType = GameData.MYSTERY_ITEM_TYPE.GEM;
+                count = 150;
             }
-            else if (eventData == 6)
+            else if (date == 6)
             {
-                mYSTERY_ITEM_TYPE = GameData.MYSTERY_ITEM_TYPE.CRYSTAL;
-                num = 40;
+                itemType = GameData.MYSTERY_ITEM_TYPE.CRYSTAL;
+                count = 40;
             }
-            else if (eventData == 7)
+            else if (date == 7)
             {
-                mYSTERY_ITEM_TYPE = GameData.MYSTERY_ITEM_TYPE.PET;
+                itemType = GameData.MYSTERY_ITEM_TYPE.PET;
             }
             // The complete date is saved before the reward panel is shown, so reopening the popup
             // shows today as done even if the panel is dismissed.
-            Singleton<UserData>.Instance.setEventData(GameData.EVENT_ID.EGG_EVENT_COMPLETE_DATE, eventData);
-            if (mYSTERY_ITEM_TYPE == GameData.MYSTERY_ITEM_TYPE.PET)
+            Singleton<UserData>.Instance.setEventData(GameData.EVENT_ID.EGG_EVENT_COMPLETE_DATE, date);
+            if (itemType == GameData.MYSTERY_ITEM_TYPE.PET)
             {
-                Singleton<GameData>.Instance.spriteMgr.showRewardPanel(mYSTERY_ITEM_TYPE, null, 0, null, new GameData.PET_ID?(GameData.PET_ID.PET_COOKIE), 0, null);
+                Singleton<GameData>.Instance.spriteMgr.showRewardPanel(itemType, null, 0, null, GameData.PET_ID.PET_COOKIE, 0, null);
             }
             else
             {
-                Singleton<GameData>.Instance.spriteMgr.showRewardPanel(mYSTERY_ITEM_TYPE, null, 0, null, null, num, null);
+                Singleton<GameData>.Instance.spriteMgr.showRewardPanel(itemType, null, 0, null, null, count, null);
             }
-            AnalyticsEventManager.getInstance().sendEventEgg(eventData);
+            AnalyticsEventManager.getInstance().sendEventEgg(date);
             Singleton<GameData>.Instance.updateEventEgg();
             // The popup destroys itself after a reward, so it is never refreshed in place after
             // the egg breaks.
@@ -221,8 +221,8 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
         }
         else
         {
-            int eventData2 = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_BROKEN_COUNT);
-            this._updateEgg(this._eggType, eventData2, EventEggPopupManager.getEggHp(eventData));
+            int nowHp = Singleton<UserData>.Instance.getEventData(GameData.EVENT_ID.EGG_BROKEN_COUNT);
+            this._updateEgg(this._eggType, nowHp, EventEggPopupManager.getEggHp(date));
         }
     }
 
@@ -235,29 +235,29 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
     {
         // If maxHp is 0 this is a float division and gives NaN or infinity with no exception.
         // getEggHp never returns 0.
-        float num = 1f - (float)nowHp / (float)maxHp;
-        string text = string.Empty;
+        float brokenRate = 1f - (float)nowHp / maxHp;
+        string spriteName = string.Empty;
         if (eggType == EventEggPopupManager.EVENT_EGG_TYPE.NORMAL)
         {
-            text = "ui_event_image_egg_level_1";
+            spriteName = "ui_event_image_egg_level_1";
         }
         else if (eggType == EventEggPopupManager.EVENT_EGG_TYPE.RARE)
         {
-            text = "ui_event_image_egg_level_2";
+            spriteName = "ui_event_image_egg_level_2";
         }
         else if (eggType == EventEggPopupManager.EVENT_EGG_TYPE.PET_RARE)
         {
-            text = "ui_event_image_egg_level_3";
+            spriteName = "ui_event_image_egg_level_3";
         }
-        if (num <= 0.34f)
+        if (brokenRate <= 0.34f)
         {
-            text += "_3";
+            spriteName += "_3";
         }
-        else if (num <= 0.67f)
+        else if (brokenRate <= 0.67f)
         {
-            text += "_2";
+            spriteName += "_2";
         }
-        this.egg.GetComponent<UISprite>().spriteName = text;
+        this.egg.GetComponent<UISprite>().spriteName = spriteName;
     }
 
     private void _updateGoldHammer(int count)
@@ -275,7 +275,7 @@ public class EventEggPopupManager : MonoBehaviour, IPopupUI
         this.EggBrokenPopup.SetActive(true);
         // The break popup reports hammer count changes and its close result back through these
         // callbacks.
-        this.EggBrokenPopup.GetComponent<EventEggBrokenPopupManager>().initEventEggBrokenPopup(this._eggType, new Action<int>(this._updateGoldHammer), new Action<bool>(this._completeCloseBrokenEggPopup));
+        this.EggBrokenPopup.GetComponent<EventEggBrokenPopupManager>().initEventEggBrokenPopup(this._eggType, this._updateGoldHammer, this._completeCloseBrokenEggPopup);
     }
 
     public void onSelectClose()
