@@ -77,9 +77,9 @@ public class BuffIconManager : MonoBehaviour
     {
         // This is the fraction of time remaining. For example, 30 seconds into a 60-second buff
         // gives 0.5. A maxTime of 0 gives NaN or infinity with no exception.
-        float num = 1f - (Time.time - this._nowBuffTime) / this._maxBuffTime;
-        this.gauge.fillAmount = num;
-        if (num <= 0f)
+        float remainRate = 1f - (Time.time - this._nowBuffTime) / this._maxBuffTime;
+        this.gauge.fillAmount = remainRate;
+        if (remainRate <= 0f)
         {
             // Clearing the flag first makes the multiplier removal below run only once, because
             // updateBuffIcon stops calling this.

@@ -31,12 +31,12 @@ public class ExitPromotionPopupManager : MonoBehaviour
         // with whoever closes the popup.
         Singleton<GameData>.Instance.isActiveExitPromotionPopup = true;
         this._isCompleteOpen = false;
-        bool flag = false;
+        bool isCompact = false;
         // A false IS_SHOW_EXIT_PROMOTION icon flag selects the compact layout without the save
         // panel.
         if (!Singleton<UserData>.Instance.iconDictionary[GameData.ICON_ID.IS_SHOW_EXIT_PROMOTION])
         {
-            flag = true;
+            isCompact = true;
         }
         // The train animation has 8 frames and the temple animation has 6. The frame count must
         // match the sprites that exist for each name prefix.
@@ -53,7 +53,7 @@ public class ExitPromotionPopupManager : MonoBehaviour
         this.promotionAnimation.GetComponent<AnimationManager>().playAnimationLoop(this._promtionAniName);
         this.bg.SetActive(false);
         this.smallBg.SetActive(false);
-        if (flag)
+        if (isCompact)
         {
             this.smallBg.SetActive(true);
             this.savePanel.SetActive(false);
@@ -83,7 +83,7 @@ public class ExitPromotionPopupManager : MonoBehaviour
             }
             // MakePixelPerfect resets the size to the sprite's native size before the 2x scale is
             // applied, so the Korean and English title art can differ in size.
-            this.promotionTitle.GetComponent<UISprite>().MakePixelPerfect();
+            this.promotionTitle.MakePixelPerfect();
             this.promotionTitle.transform.localScale = new Vector3(2f, 2f, 1f);
             this.promotionTitle.transform.localPosition = new Vector3(0f, -35f, 0f);
         }
@@ -97,7 +97,7 @@ public class ExitPromotionPopupManager : MonoBehaviour
             {
                 this.promotionTitle.spriteName = "ui_exit_temple_title_en";
             }
-            this.promotionTitle.GetComponent<UISprite>().MakePixelPerfect();
+            this.promotionTitle.MakePixelPerfect();
             this.promotionTitle.transform.localScale = new Vector3(2f, 2f, 1f);
             this.promotionTitle.transform.localPosition = new Vector3(100f, 170f, 0f);
         }
